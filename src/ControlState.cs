@@ -1,0 +1,17 @@
+using UnityEngine;
+
+// Defines the different states of our controls
+public enum ControlState
+{
+	/// <summary>
+	/// This is value 0, the default for an unassigned ControlState.
+	/// </summary>
+	WaitingForFirstTouch,
+	WaitingForSecondTouch,
+	MovingCharacter,
+	WaitingForMovement,
+	ZoomingCamera,
+	RotatingCamera,
+	WaitingForNoFingers
+}
+// Defines the different states of our controls
