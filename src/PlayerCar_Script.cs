@@ -115,17 +115,17 @@ public class PlayerCar_Script : MonoBehaviour
 			dis *= -1;
 		}
 		distancetext.text = RuntimeServices.op_Addition(UnityBuiltins.parseInt(dis), " M");
-		// eulerAngles are in 0..360, so a small negative tilt such as -2 reads as 358 and also
-		// passes this test and snaps the car upright.
-		if ((transform.rotation.eulerAngles.x > xRotationLimit))
+		// eulerAngles are in 0..360, so each is compared as a signed angle: -2 reads as 358, and
+		// only tilts beyond the limit either way snap the car upright.
+		if ((Mathf.Abs(Mathf.DeltaAngle(0, transform.rotation.eulerAngles.x)) > xRotationLimit))
 		{
 			transform.rotation = Quaternion.identity;
 		}
-		if ((transform.rotation.eulerAngles.y > yRotationLimit))
+		if ((Mathf.Abs(Mathf.DeltaAngle(0, transform.rotation.eulerAngles.y)) > yRotationLimit))
 		{
 			transform.rotation = Quaternion.identity;
 		}
-		if ((transform.rotation.eulerAngles.z > zRotationLimit))
+		if ((Mathf.Abs(Mathf.DeltaAngle(0, transform.rotation.eulerAngles.z)) > zRotationLimit))
 		{
 			transform.rotation = Quaternion.identity;
 		}
@@ -308,9 +308,8 @@ public class PlayerCar_Script : MonoBehaviour
 		ArrestedMenu.SetActiveRecursively(true);
 		isgameover = true;
 		pausetexture.active = false;
-		// The record is kept only if this time is below the stored one; a stored 0 is never
-		// beaten.
-		if ((gameTime < PlayerPrefs.GetInt("besttime")))
+		// The record is kept when none is stored yet, which reads as 0, or when this time is lower.
+		if ((PlayerPrefs.GetInt("besttime") == 0) || (gameTime < PlayerPrefs.GetInt("besttime")))
 		{
 			PlayerPrefs.SetInt("besttime", (int)gameTime);
 		}

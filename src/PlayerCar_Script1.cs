@@ -65,8 +65,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 		petrolTime = 0;
 		pos = new Vector2(20, 20);
 		size = new Vector2(60, 20);
-		// This reads besttime as a float, while the other player script stores it as an int.
-		besttime = (float)(PlayerPrefs.GetFloat("besttime"));
+		besttime = (float)(PlayerPrefs.GetInt("besttime"));
 	}
 
 	public virtual void Update()

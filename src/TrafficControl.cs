@@ -88,7 +88,7 @@ public class TrafficControl : MonoBehaviour
 			}
 			else
 			{
-				if ((Playercar.transform.position.z > car2.transform.position.z + 50))
+				if ((Playercar.transform.position.z > car2.transform.position.z + 50) && (curCar == 2))
 				{
 					randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray2)).Length)));
 					randNumPosz = (int)(car.transform.position.z + 100);

@@ -568,11 +568,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out value) ? value : defaultValue;
 		}
 
-		public static float GetFloat(string key)
-		{
-			return 0;
-		}
-
 		public static void SetInt(string key, int value)
 		{
 			values[key] = value;

@@ -201,6 +201,13 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
+		/// <summary>The signed angle from current to target, in -180..180.</summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = ((target - current) % 360 + 360) % 360;
+			return delta > 180 ? delta - 360 : delta;
+		}
+
 		public static float Clamp01(float value)
 		{
 			return Math.Max(0, Math.Min(1, value));

@@ -17,6 +17,24 @@ public class ChaseTests
 	}
 
 	[Fact]
+	public void Only_a_tilt_beyond_a_limit_either_way_snaps_the_car_upright()
+	{
+		UnityEngine.Transform player = Driven(UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-2, -5, -3)));
+		Assert.Equal("(358, 355, 357)", player.rotation.eulerAngles.ToString());
+		player = Driven(UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0, -30, 0)));
+		Assert.Equal("(0, 0, 0)", player.rotation.eulerAngles.ToString());
+	}
+
+	static UnityEngine.Transform Driven(UnityEngine.Quaternion rotation)
+	{
+		Program.Load("chase");
+		UnityEngine.Transform player = UnityEngine.GameObject.Find("player").transform;
+		player.rotation = rotation;
+		Program.Execute(new System.IO.StringReader("frames 1"));
+		return player;
+	}
+
+	[Fact]
 	public void On_a_phone_the_forward_button_ramps_the_throttle_and_tilt_steers()
 	{
 		string[] shows = Play.Run("chase", "platform android", "axis Vertical 1", "tilt 0.6",
@@ -70,6 +88,23 @@ public class ChaseTests
 	}
 
 	[Fact]
+	public void Best_time_is_kept_when_first_or_lower_and_read_back_by_the_race_car()
+	{
+		string[] shows = Play.Run("chase", Arrest(120), "load chase", "show", Arrest(240), "show", "load chase", Arrest(0),
+			"show", "load race", "frames 1", "show");
+		Assert.Contains("prefs besttime=4", shows[0]);
+		Assert.Contains("text \"00:04\"", Play.Line(shows[0], "besttime"));
+		Assert.Contains("prefs besttime=4", shows[1]);
+		Assert.Contains("prefs besttime=2", shows[2]);
+		Assert.Contains("min1 0 sec 0 sec1 2", Play.Line(shows[3], "car"));
+	}
+
+	static string Arrest(int framesBefore)
+	{
+		return "frames " + framesBefore + "\n" + Play.Times(5, "collide enemy policecar", "frames 20") + "\nframes 61";
+	}
+
+	[Fact]
 	public void A_road_trigger_moves_the_environment_ahead()
 	{
 		string[] shows = Play.Run("chase", "trigger player road", "trigger player road", "show");
@@ -105,6 +140,10 @@ public class ChaseTests
 		Assert.Contains(", 0.103, 273.4)", Play.Line(shows[1], "car"));
 		Assert.Matches("car at \\((3|26), ", Play.Line(shows[1], "car"));
 		Assert.Equal(Play.Line(shows[2], "car"), Play.Line(shows[3], "car"));
+
+		shows = Play.Run("chase", "move car2 3 0.3 0", "move player 10.5 0.5 60", "frames 1", "show");
+		Assert.Contains(", 0.103, 100.4)", Play.Line(shows[0], "car"));
+		Assert.Contains(", 0.3, 200.3)", Play.Line(shows[0], "car2"));
 	}
 
 	[Fact]
