@@ -84,6 +84,8 @@ public class AICar_Script : MonoBehaviour
 
 	public int zRotationLimit = 20;
 
+	private bool isArrestStarted;
+
 	public void Start()
 	{
 		rigidbody.centerOfMass = new Vector3(0, 0, 0);
@@ -112,8 +114,9 @@ public class AICar_Script : MonoBehaviour
 			StartCoroutine(Arrested());
 		}
 
-		if ((car.transform.rotation.y > xRotationLimit) || (car.transform.rotation.x > yRotationLimit)
-			|| (car.transform.rotation.z > zRotationLimit))
+		// eulerAngles are in 0..360, so each is compared as a signed angle against its own limit.
+		if ((Mathf.Abs(Mathf.DeltaAngle(0, car.transform.rotation.eulerAngles.x)) > xRotationLimit) || (Mathf.Abs(Mathf.DeltaAngle(0, car.transform.rotation.eulerAngles.y)) > yRotationLimit)
+			|| (Mathf.Abs(Mathf.DeltaAngle(0, car.transform.rotation.eulerAngles.z)) > zRotationLimit))
 		{
 			car.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
 		
@@ -259,6 +262,12 @@ public class AICar_Script : MonoBehaviour
 
 	public IEnumerator Arrested()
 	{
+		// Update starts this every frame under 0.1, but only the first run acts.
+		if (isArrestStarted)
+		{
+			yield break;
+		}
+		isArrestStarted = true;
 		// timeScale is set only after the wait, because WaitForSeconds runs on scaled time and
 		// would never finish at zero.
 		GameObject.Find("GameMusic").SendMessage("MusicOff");

@@ -55,6 +55,8 @@ public class PlayerCar_Script : MonoBehaviour
 	public int zRotationLimit = 10;
 	public AudioClip hitsound;
 	public bool isTouch;
+	private bool isArrestStarted;
+	private bool isGameOverStarted;
 	public virtual void Start()
 	{
 		rigidbody.centerOfMass = new Vector3(0, 0, 0);
@@ -97,8 +99,7 @@ public class PlayerCar_Script : MonoBehaviour
 		Pcardistance += speed * Time.deltaTime;
 		float dis;
 		// Positive dis means the fleeing car is ahead. Beyond 350 the round ends as an escape;
-		// this test runs every frame, so GameOver can be started on many frames before the pause
-		// takes hold.
+		// this test runs every frame until the pause takes hold, but GameOver acts only once.
 		dis = (float)(AICar_Script.distanceEn - Pcardistance);
 		if ((dis > 350))
 		{
@@ -130,7 +131,7 @@ public class PlayerCar_Script : MonoBehaviour
 			transform.rotation = Quaternion.identity;
 		}
 		// Arrest triggers when the enemy health bar's x scale drops under 0.1; like the escape
-		// test it restarts the coroutine every frame until time stops.
+		// test it runs every frame until time stops, and Arrested acts only once.
 		if ((scriptAI.healthTex.transform.localScale.x < 0.1f))
 		{
 			StartCoroutine_Auto(Arrested());
@@ -297,6 +298,11 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual IEnumerator Arrested()
 	{
+		if (isArrestStarted)
+		{
+			yield break;
+		}
+		isArrestStarted = true;
 		GameObject goHZ = new GameObject("HZ ad");
 		// The component is added by name, so it is resolved at runtime.
 		goHZ.AddComponent("HeyzapAdding");
@@ -317,6 +323,11 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual IEnumerator GameOver()
 	{
+		if (isGameOverStarted)
+		{
+			yield break;
+		}
+		isGameOverStarted = true;
 		GameObject goHZ = new GameObject("HZ ad");
 		goHZ.AddComponent("HeyzapAdding");
 		GameObject.Find("GameMusic").SendMessage("MusicOff");

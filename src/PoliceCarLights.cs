@@ -11,19 +11,23 @@ public class PoliceCarLights : MonoBehaviour
 {
 
 	public Light[] lights;
+	private bool isFlashing;
 	public virtual void Start()
 	{
 	}
 
 	public virtual void Update()
 	{
-		// A new coroutine starts every frame, so many overlapping passes toggle the lights at
-		// once.
-		StartCoroutine_Auto(Delay());
+		// A new pass starts only once the last one has ended, so the lights flash in turn.
+		if (!isFlashing)
+		{
+			StartCoroutine_Auto(Delay());
+		}
 	}
 
 	public virtual IEnumerator Delay()
 	{
+		isFlashing = true;
 		for (int i = 0; i < lights.Length; i++)
 		{
 			// Exact float compares work only because intensities are set to exactly 0 or 1.5 here;
@@ -39,5 +43,6 @@ public class PoliceCarLights : MonoBehaviour
 			}
 			yield return new WaitForSeconds(0.2f);
 		}
+		isFlashing = false;
 	}
 }

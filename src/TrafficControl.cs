@@ -82,14 +82,16 @@ public class TrafficControl : MonoBehaviour
 		{
 			if ((Playercar.transform.position.z > car1.transform.position.z + 50) && (curCar == 3))
 			{
+				i = 0;
 				randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray)).Length)));
 				randNumPosz = (int)(car2.transform.position.z + 50);
-				car1.transform.position = new Vector3(xPositionArray[randNum], 0.3f, (curCar == 2)?1:0);
+				car1.transform.position = new Vector3(xPositionArray[randNum], 0.3f, randNumPosz);
 			}
 			else
 			{
 				if ((Playercar.transform.position.z > car2.transform.position.z + 50) && (curCar == 2))
 				{
+					i = 0;
 					randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray2)).Length)));
 					randNumPosz = (int)(car.transform.position.z + 100);
 					car2.transform.position = new Vector3(xPositionArray1[randNum], 0.3f, randNumPosz);

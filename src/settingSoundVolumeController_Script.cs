@@ -170,7 +170,7 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 		// 音量
 		GUI.Label(new Rect(350,170,200,200), "MUSIC", musicLabelStyle);
 		// 音效
-		GUI.Label(new Rect(295,285,200,200), "SOUNDS FX", musicLabelStyle);
+		GUI.Label(new Rect(295,285,200,200), "SOUNDS FX", fxLabelStyle);
 		
 		GUI.matrix = svMat; // restore matrix
 	}

@@ -19,19 +19,24 @@ public class ChaseTests
 	[Fact]
 	public void Only_a_tilt_beyond_a_limit_either_way_snaps_the_car_upright()
 	{
-		UnityEngine.Transform player = Driven(UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-2, -5, -3)));
+		UnityEngine.Transform player = Driven("player", new UnityEngine.Vector3(-2, -5, -3));
 		Assert.Equal("(358, 355, 357)", player.rotation.eulerAngles.ToString());
-		player = Driven(UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0, -30, 0)));
+		player = Driven("player", new UnityEngine.Vector3(0, -30, 0));
 		Assert.Equal("(0, 0, 0)", player.rotation.eulerAngles.ToString());
+
+		UnityEngine.Transform enemy = Driven("enemy", new UnityEngine.Vector3(0, 30, -5));
+		Assert.Equal("(0, 30, 355)", enemy.rotation.eulerAngles.ToString());
+		enemy = Driven("enemy", new UnityEngine.Vector3(0, 0, 30));
+		Assert.Equal("(0, 0, 0)", enemy.rotation.eulerAngles.ToString());
 	}
 
-	static UnityEngine.Transform Driven(UnityEngine.Quaternion rotation)
+	static UnityEngine.Transform Driven(string name, UnityEngine.Vector3 angles)
 	{
 		Program.Load("chase");
-		UnityEngine.Transform player = UnityEngine.GameObject.Find("player").transform;
-		player.rotation = rotation;
+		UnityEngine.Transform car = UnityEngine.GameObject.Find(name).transform;
+		car.rotation = UnityEngine.Quaternion.Euler(angles);
 		Program.Execute(new System.IO.StringReader("frames 1"));
-		return player;
+		return car;
 	}
 
 	[Fact]
@@ -70,6 +75,7 @@ public class ChaseTests
 			Assert.Contains("GameOverMenu at", shows[2]);
 			Assert.DoesNotContain("pause at", shows[2]);
 			Assert.Contains("isgameover True", Play.Line(shows[2], "player"));
+			Assert.Single(shows[2].Split('\n'), line => line.StartsWith("HZ ad at"));
 		}
 	}
 
@@ -85,6 +91,7 @@ public class ChaseTests
 		Assert.StartsWith("0 ", shows[3]);
 		Assert.Contains("ArrestedMenu at", shows[3]);
 		Assert.Contains("isgameover True", Play.Line(shows[3], "player"));
+		Assert.Single(shows[3].Split('\n'), line => line.StartsWith("HZ ad at"));
 	}
 
 	[Fact]
@@ -144,6 +151,10 @@ public class ChaseTests
 		shows = Play.Run("chase", "move car2 3 0.3 0", "move player 10.5 0.5 60", "frames 1", "show");
 		Assert.Contains(", 0.103, 100.4)", Play.Line(shows[0], "car"));
 		Assert.Contains(", 0.3, 200.3)", Play.Line(shows[0], "car2"));
+
+		shows = Play.Run("chase", "frames 100", "move player 10.5 0.5 260", "frames 1", "show", "move player 10.5 0.5 400", "frames 1", "show");
+		Assert.Contains(", 0.103, 279.3)", Play.Line(shows[0], "car1"));
+		Assert.Contains(", 0.3, 499.3)", Play.Line(shows[1], "car2"));
 	}
 
 	[Fact]
@@ -157,11 +168,12 @@ public class ChaseTests
 	[Fact]
 	public void Police_lights_toggle()
 	{
-		string[] shows = Play.Run("chase", "frames 1", "show", "frames 12", "show", "frames 24", "show");
+		string[] shows = Play.Run("chase", "frames 1", "show", "frames 12", "show", "frames 24", "show", "frames 13", "show");
 		Assert.Contains("light 0", Play.Line(shows[0], "light1"));
 		Assert.Contains("light 1.5", Play.Line(shows[1], "light1"));
 		Assert.Contains("light 0", Play.Line(shows[1], "light2"));
 		Assert.Contains("light 1.5", Play.Line(shows[2], "light2"));
+		Assert.Contains("light 0", Play.Line(shows[3], "light1"));
 	}
 
 	[Fact]
