@@ -264,7 +264,7 @@ public static partial class Program
 
 	static string Text(object value)
 	{
-		return value is float ? ((float)value == 0 ? 0 : (float)value).ToString("0.###", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
+		return value is float ? Vector3.Text((float)value) : Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
 	static string Name(UnityEngine.Object thing)
