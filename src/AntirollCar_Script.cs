@@ -18,25 +18,19 @@ public class AntirollCar_Script : MonoBehaviour
 	public void FixedUpdate()
 	{
 		WheelHit hit;
-        hit = default(WheelHit);
-		float travelL;
-        travelL = 1.0f;
-		float travelR;
-        travelR = 1.0f;
-		bool groundedL;
-        groundedL = WheelL.GetGroundHit(out hit);
+		float travelL = 1.0f;
+		float travelR = 1.0f;
+		bool groundedL = WheelL.GetGroundHit(out hit);
 
 		if (groundedL)
 			travelL = (-WheelL.transform.InverseTransformPoint(hit.point).y - WheelL.radius) / WheelL.suspensionDistance;
 
-		bool groundedR;
-        groundedR = WheelR.GetGroundHit(out hit);
+		bool groundedR = WheelR.GetGroundHit(out hit);
 
 		if (groundedR)
 			travelR = (-WheelR.transform.InverseTransformPoint(hit.point).y - WheelR.radius) / WheelR.suspensionDistance;
 
-		float antiRollForce;
-        antiRollForce = (travelL - travelR) * AntiRoll;
+		float antiRollForce = (travelL - travelR) * AntiRoll;
 		
 		
 		

@@ -14,4 +14,3 @@ public enum ControlState
 	RotatingCamera,
 	WaitingForNoFingers
 }
-// Defines the different states of our controls

@@ -15,11 +15,11 @@ public class MenuMusic : MonoBehaviour
 	/// <summary>
 	/// Static, so every instance shares it and it outlives scene loads.
 	/// </summary>
-	public static bool is_Music_On = new bool();
+	public static bool is_Music_On;
 
 	public AudioClip click;
 
-	public static bool is_touch_on_btn = new bool();
+	public static bool is_touch_on_btn;
 
 	public void Start()
 	{
@@ -142,12 +142,11 @@ public class MenuMusic : MonoBehaviour
 
 	public void OnMouseUp()
 	{
-		bool isOn = true;
 		// Skipped on Android and iPhone, where Update handles touches, so one tap does not toggle
 		// twice.
 		if (!IsMobile())
 		{
-			if (is_Music_On == isOn)
+			if (is_Music_On)
 			{
 				is_Music_On = false;
 				GameObject.Find("MainMusic").SendMessage("MusicOff");

@@ -15,11 +15,11 @@ public class MenuSound : MonoBehaviour
 	/// <summary>
 	/// Static, so other scripts can read it and it outlives scene loads.
 	/// </summary>
-	public static bool is_Sound_On = new bool();
+	public static bool is_Sound_On;
 
 	public AudioClip click;
 
-	public static bool is_touch_on_btn = new bool();
+	public static bool is_touch_on_btn;
 
 	public void Start()
 	{
@@ -137,11 +137,10 @@ public class MenuSound : MonoBehaviour
 
 	public void OnMouseUp()
 	{
-		bool isOn = true;
 		// Skipped on Android and iPhone, so a tap is handled only by Update.
 		if (!IsMobile())
 		{
-			if (is_Sound_On == isOn)
+			if (is_Sound_On)
 			{
 				is_Sound_On = false;
 				menuSound.texture = Sound_tex_off[0];

@@ -10,7 +10,7 @@ public class Obstacles : MonoBehaviour
 	/// Shared by all instances. Start clears it, and a trigger from any collider tagged xpos sets
 	/// it.
 	/// </summary>
-	public static bool hit = new bool();
+	public static bool hit;
 
 	public void Start()
 	{

@@ -78,18 +78,15 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float z;
-		z = (float)(Playercar.transform.position.z);
-		Vector3 o;
-		o = (Vector3)(other.transform.position);
-		o.z = z;
+		Vector3 o = other.transform.position;
+		o.z = Playercar.transform.position.z;
 		other.transform.position = o;
 		// gameTime only accumulates while timeScale is nonzero, so the clock stops once a
 		// round-ending coroutine sets timeScale to 0.
 		gameTime += Time.deltaTime;
 		text = string.Format("{0:00}:{1:00}", UnityBuiltins.parseInt(gameTime / 60f), UnityBuiltins.parseInt(gameTime % 60f));
 		timetext.text = text;
-		speed = (float)(rigidbody.velocity.magnitude);
+		speed = rigidbody.velocity.magnitude;
 		// Velocity magnitude is in units per second; the label doubles it and truncates, so 12.7
 		// shows "25 Km".
 		speedtext.text = RuntimeServices.op_Addition(UnityBuiltins.parseInt(speed * 2), " Km");
@@ -97,10 +94,9 @@ public class PlayerCar_Script : MonoBehaviour
 		// Player distance is integrated from speed each frame, so it counts forward and sideways
 		// motion alike.
 		Pcardistance += speed * Time.deltaTime;
-		float dis;
 		// Positive dis means the fleeing car is ahead. Beyond 350 the round ends as an escape;
 		// this test runs every frame until the pause takes hold, but GameOver acts only once.
-		dis = (float)(AICar_Script.distanceEn - Pcardistance);
+		float dis = AICar_Script.distanceEn - Pcardistance;
 		if ((dis > 350))
 		{
 			StartCoroutine_Auto(GameOver());
@@ -141,17 +137,14 @@ public class PlayerCar_Script : MonoBehaviour
 		rigidbody.drag = rigidbody.velocity.magnitude / 250;
 		if ((Input.touchCount > 0))
 		{
-			int i;
-			i = 0;
-			Touch[] toches;
-			toches = Input.touches;
-			int count;
-			count = (int)(((System.Array)(toches)).Length);
+			int i = 0;
+			Touch[] toches = Input.touches;
+			int count = toches.Length;
 			while ((i < count))
 			{
-				if ((((Touch)toches[i]).phase == TouchPhase.Stationary))
+				if ((toches[i].phase == TouchPhase.Stationary))
 				{
-					if (((GUIElement)forward).HitTest(((Touch)toches[i]).position))
+					if (forward.HitTest(toches[i].position))
 					{
 						isTouch = true;
 						// Forward button ramps throttle by 0.05 per frame while held, up to about
@@ -161,7 +154,7 @@ public class PlayerCar_Script : MonoBehaviour
 							value1 += 0.05f;
 						}
 					}
-					if (((GUIElement)backward).HitTest(((Touch)toches[i]).position))
+					if (backward.HitTest(toches[i].position))
 					{
 						if ((value1 > -1.5f))
 						{
@@ -170,7 +163,7 @@ public class PlayerCar_Script : MonoBehaviour
 						Debug.Log(RuntimeServices.op_Addition("back", value1));
 					}
 				}
-				if ((((Touch)toches[i]).phase == TouchPhase.Ended))
+				if ((toches[i].phase == TouchPhase.Ended))
 				{
 					// Lifting any finger cuts throttle to zero, even one that was not on a button.
 					value1 = 0;
@@ -245,7 +238,7 @@ public class PlayerCar_Script : MonoBehaviour
 		if ((EngineRPM >= MaxEngineRPM))
 		{
 			AppropriateGear = CurrentGear;
-			for (int i = 0; i < ((int)(((System.Array)(GearRatio)).Length)); i++)
+			for (int i = 0; i < GearRatio.Length; i++)
 			{
 				if (((FrontLeftWheel.rpm * GearRatio[i]) < MaxEngineRPM))
 				{
@@ -258,7 +251,7 @@ public class PlayerCar_Script : MonoBehaviour
 		if ((EngineRPM <= MinEngineRPM))
 		{
 			AppropriateGear = CurrentGear;
-			for (int j = ((int)(((System.Array)(GearRatio)).Length)) - 1; j >= 0; j--)
+			for (int j = GearRatio.Length - 1; j >= 0; j--)
 			{
 				if (((FrontLeftWheel.rpm * GearRatio[j]) > MinEngineRPM))
 				{
@@ -276,11 +269,8 @@ public class PlayerCar_Script : MonoBehaviour
 		// to match that length.
 		if ((other.tag == "road"))
 		{
-			float z;
-			z = (float)(Env.transform.position.z + 1000);
-			Vector3 RoadPos;
-			RoadPos = (Vector3)(Env.transform.position);
-			RoadPos.z = z;
+			Vector3 RoadPos = Env.transform.position;
+			RoadPos.z += 1000;
 			Env.transform.position = RoadPos;
 		}
 	}
@@ -343,11 +333,10 @@ public class PlayerCar_Script : MonoBehaviour
 	/// </summary>
 	public virtual bool IsMobile()
 	{
-		bool isMobile;
-		isMobile = (bool)(Application.platform == RuntimePlatform.Android);
+		bool isMobile = Application.platform == RuntimePlatform.Android;
 		if (!isMobile)
 		{
-			isMobile = (bool)(Application.platform == RuntimePlatform.IPhonePlayer);
+			isMobile = Application.platform == RuntimePlatform.IPhonePlayer;
 		}
 		return isMobile;
 	}

@@ -58,14 +58,14 @@ public class PlayerCar_Script1 : MonoBehaviour
 		PlayerPrefs.GetInt("sound", 1);
 		// The centre of mass comes from a marker object's local position; this assumes the marker
 		// is a direct child.
-		rigidbody.centerOfMass = (Vector3)(centerofMass.transform.localPosition);
+		rigidbody.centerOfMass = centerofMass.transform.localPosition;
 		Time.timeScale = 1;
 		PlayMusic();
 		AccelerateVal = 30;
 		petrolTime = 0;
 		pos = new Vector2(20, 20);
 		size = new Vector2(60, 20);
-		besttime = (float)(PlayerPrefs.GetInt("besttime"));
+		besttime = PlayerPrefs.GetInt("besttime");
 	}
 
 	public virtual void Update()
@@ -78,25 +78,22 @@ public class PlayerCar_Script1 : MonoBehaviour
 		sec1 = (int)(besttime % 60);
 		if ((Input.touchCount > 0))
 		{
-			int i;
-			i = 0;
-			Touch[] toches;
-			toches = Input.touches;
-			int count;
-			count = (int)(((System.Array)(toches)).Length);
+			int i = 0;
+			Touch[] toches = Input.touches;
+			int count = toches.Length;
 			while ((i < count))
 			{
-				if ((((Touch)toches[i]).phase == TouchPhase.Stationary))
+				if ((toches[i].phase == TouchPhase.Stationary))
 				{
-					if ((((Touch)toches[i]).position.x < Screen.width / 2))
+					if ((toches[i].position.x < Screen.width / 2))
 					{
-						MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("touchPosition", ((Touch)toches[i]).position), "screen Size"), Screen.width));
+						print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("touchPosition", toches[i].position), "screen Size"), Screen.width));
 					}
 					else
 					{
-						if ((((Touch)toches[i]).position.x > Screen.width / 2))
+						if ((toches[i].position.x > Screen.width / 2))
 						{
-							MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Number2 touchPosition", ((Touch)toches[i]).position), "screen Size"), Screen.width));
+							print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Number2 touchPosition", toches[i].position), "screen Size"), Screen.width));
 						}
 					}
 				}
@@ -130,7 +127,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		// Speed is taken in FixedUpdate and truncated to whole units per second.
-		speed = (int)(((int)(rigidbody.velocity.magnitude)));
+		speed = (int)rigidbody.velocity.magnitude;
 	}
 
 	public virtual void Race()
@@ -156,7 +153,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 		if ((EngineRPM >= MaxEngineRPM))
 		{
 			AppropriateGear = CurrentGear;
-			for (int i = 0; i < ((int)(((System.Array)(GearRatio)).Length)); i++)
+			for (int i = 0; i < GearRatio.Length; i++)
 			{
 				if (((FrontLeftWheel.rpm * GearRatio[i]) < MaxEngineRPM))
 				{
@@ -169,7 +166,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 		if ((EngineRPM <= MinEngineRPM))
 		{
 			AppropriateGear = CurrentGear;
-			for (int j = ((int)(((System.Array)(GearRatio)).Length)) - 1; j >= 0; j--)
+			for (int j = GearRatio.Length - 1; j >= 0; j--)
 			{
 				if (((FrontLeftWheel.rpm * GearRatio[j]) > MinEngineRPM))
 				{
@@ -183,16 +180,16 @@ public class PlayerCar_Script1 : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision theCollision)
 	{
-		if (((UnityEngine.Object)(theCollision.gameObject)).name.ToString() != "straighRoad")
+		if (theCollision.gameObject.name != "straighRoad")
 		{
-			MonoBehaviour.print(RuntimeServices.op_Addition("i am hitting", ((UnityEngine.Object)(theCollision.gameObject)).name));
+			print(RuntimeServices.op_Addition("i am hitting", theCollision.gameObject.name));
 		}
 	}
 
 	public virtual void OnTriggerEnter(Collider col)
 	{
-		MonoBehaviour.print("trigger");
-		MonoBehaviour.print(RuntimeServices.op_Addition("i am hitting", ((UnityEngine.Object)(((Component)(((Component)(col)).transform)).gameObject)).name));
+		print("trigger");
+		print(RuntimeServices.op_Addition("i am hitting", col.gameObject.name));
 	}
 
 	public virtual void PlayMusic()
@@ -212,6 +209,6 @@ public class PlayerCar_Script1 : MonoBehaviour
 	{
 		// The result is stored in hitinfo and the returned bool is ignored, so a miss leaves the
 		// last hit in place.
-		Physics.Raycast(((Component)(this)).transform.position, ((Component)(this)).transform.TransformDirection(Vector3.fwd), out hitinfo);
+		Physics.Raycast(transform.position, transform.TransformDirection(Vector3.fwd), out hitinfo);
 	}
 }

@@ -55,13 +55,13 @@ public class TrafficControl : MonoBehaviour
 			randNumPosz = (int)(car2.transform.position.z);
 		}
 		randNum = 0;
-		randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray)).Length)));
+		randNum = UnityEngine.Random.Range(0, xPositionArray.Length);
 		randNumPosx = (int)(xPositionArray[randNum]);
-		randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray1)).Length)));
+		randNum = UnityEngine.Random.Range(0, xPositionArray1.Length);
 		// All three lane choices index xPositionArray; this is fine only while the three arrays
 		// keep the same length.
 		randNumPosx1 = (int)(xPositionArray[randNum]);
-		randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray2)).Length)));
+		randNum = UnityEngine.Random.Range(0, xPositionArray2.Length);
 		randNumPosx2 = (int)(xPositionArray[randNum]);
 		i = 0;
 	}
@@ -74,7 +74,7 @@ public class TrafficControl : MonoBehaviour
 		if ((Playercar.transform.position.z > car.transform.position.z + 50) && (curCar == 1))
 		{
 			i = 0;
-			randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray1)).Length)));
+			randNum = UnityEngine.Random.Range(0, xPositionArray1.Length);
 			randNumPosz = (int)(car1.transform.position.z + 120);
 			car.transform.position = new Vector3(xPositionArray1[randNum], 0.1032254f, randNumPosz);
 		}
@@ -83,7 +83,7 @@ public class TrafficControl : MonoBehaviour
 			if ((Playercar.transform.position.z > car1.transform.position.z + 50) && (curCar == 3))
 			{
 				i = 0;
-				randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray)).Length)));
+				randNum = UnityEngine.Random.Range(0, xPositionArray.Length);
 				randNumPosz = (int)(car2.transform.position.z + 50);
 				car1.transform.position = new Vector3(xPositionArray[randNum], 0.3f, randNumPosz);
 			}
@@ -92,7 +92,7 @@ public class TrafficControl : MonoBehaviour
 				if ((Playercar.transform.position.z > car2.transform.position.z + 50) && (curCar == 2))
 				{
 					i = 0;
-					randNum = UnityEngine.Random.Range(0, ((int)(((System.Array)(xPositionArray2)).Length)));
+					randNum = UnityEngine.Random.Range(0, xPositionArray2.Length);
 					randNumPosz = (int)(car.transform.position.z + 100);
 					car2.transform.position = new Vector3(xPositionArray1[randNum], 0.3f, randNumPosz);
 				}
