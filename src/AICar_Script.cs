@@ -88,7 +88,7 @@ public class AICar_Script : MonoBehaviour
 
 	public void Start()
 	{
-		rigidbody.centerOfMass = new Vector3(0, 0, 0);
+		rigidbody.centerOfMass = Vector3.zero;
 		xpos = 3.5f;
 		initial = transform.rotation;
 		distanceEn = 0;
@@ -118,7 +118,7 @@ public class AICar_Script : MonoBehaviour
 		if ((Mathf.Abs(Mathf.DeltaAngle(0, car.transform.rotation.eulerAngles.x)) > xRotationLimit) || (Mathf.Abs(Mathf.DeltaAngle(0, car.transform.rotation.eulerAngles.y)) > yRotationLimit)
 			|| (Mathf.Abs(Mathf.DeltaAngle(0, car.transform.rotation.eulerAngles.z)) > zRotationLimit))
 		{
-			car.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+			car.transform.rotation = Quaternion.identity;
 		
 		}
 		

@@ -59,7 +59,7 @@ public class PlayerCar_Script : MonoBehaviour
 	private bool isGameOverStarted;
 	public virtual void Start()
 	{
-		rigidbody.centerOfMass = new Vector3(0, 0, 0);
+		rigidbody.centerOfMass = Vector3.zero;
 		AccelerateVal = 35;
 		Time.timeScale = 1;
 		isgameover = false;

@@ -68,7 +68,7 @@ public class TrafficControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+		transform.rotation = Quaternion.identity;
 		// A car is recycled ahead once the player is 50 units past it. The branches are exclusive,
 		// so at most one car moves per frame.
 		if ((Playercar.transform.position.z > car.transform.position.z + 50) && (curCar == 1))
