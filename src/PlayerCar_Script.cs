@@ -22,7 +22,7 @@ public class PlayerCar_Script : MonoBehaviour
 	public GUITexture backward;
 	public GUITexture Break;
 	public GUITexture pausetexture;
-	private float value1;
+	private float throttle;
 	private bool istouch;
 	public Vector3 dir = Vector3.zero;
 	private int AccelerateVal;
@@ -138,41 +138,41 @@ public class PlayerCar_Script : MonoBehaviour
 		if ((Input.touchCount > 0))
 		{
 			int i = 0;
-			Touch[] toches = Input.touches;
-			int count = toches.Length;
+			Touch[] touches = Input.touches;
+			int count = touches.Length;
 			while ((i < count))
 			{
-				if ((toches[i].phase == TouchPhase.Stationary))
+				if ((touches[i].phase == TouchPhase.Stationary))
 				{
-					if (forward.HitTest(toches[i].position))
+					if (forward.HitTest(touches[i].position))
 					{
 						isTouch = true;
 						// Forward button ramps throttle by 0.05 per frame while held, up to about
 						// 1.5.
-						if ((value1 < 1.5f))
+						if ((throttle < 1.5f))
 						{
-							value1 += 0.05f;
+							throttle += 0.05f;
 						}
 					}
-					if (backward.HitTest(toches[i].position))
+					if (backward.HitTest(touches[i].position))
 					{
-						if ((value1 > -1.5f))
+						if ((throttle > -1.5f))
 						{
-							value1 -= 0.2f;
+							throttle -= 0.2f;
 						}
-						Debug.Log(RuntimeServices.op_Addition("back", value1));
+						Debug.Log(RuntimeServices.op_Addition("back", throttle));
 					}
 				}
-				if ((toches[i].phase == TouchPhase.Ended))
+				if ((touches[i].phase == TouchPhase.Ended))
 				{
 					// Lifting any finger cuts throttle to zero, even one that was not on a button.
-					value1 = 0;
+					throttle = 0;
 					isTouch = false;
 				}
-				// Torque is applied once per touch in the loop, and the last touch's value1 is
+				// Torque is applied once per touch in the loop, and the last touch's throttle is
 				// what sticks.
-				FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * value1;
-				FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * value1;
+				FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * throttle;
+				FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * throttle;
 				i++;
 			}
 		}

@@ -79,21 +79,21 @@ public class PlayerCar_Script1 : MonoBehaviour
 		if ((Input.touchCount > 0))
 		{
 			int i = 0;
-			Touch[] toches = Input.touches;
-			int count = toches.Length;
+			Touch[] touches = Input.touches;
+			int count = touches.Length;
 			while ((i < count))
 			{
-				if ((toches[i].phase == TouchPhase.Stationary))
+				if ((touches[i].phase == TouchPhase.Stationary))
 				{
-					if ((toches[i].position.x < Screen.width / 2))
+					if ((touches[i].position.x < Screen.width / 2))
 					{
-						print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("touchPosition", toches[i].position), "screen Size"), Screen.width));
+						print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("touchPosition", touches[i].position), "screen Size"), Screen.width));
 					}
 					else
 					{
-						if ((toches[i].position.x > Screen.width / 2))
+						if ((touches[i].position.x > Screen.width / 2))
 						{
-							print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Number2 touchPosition", toches[i].position), "screen Size"), Screen.width));
+							print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Number2 touchPosition", touches[i].position), "screen Size"), Screen.width));
 						}
 					}
 				}

@@ -34,7 +34,7 @@ public class TrafficControl : MonoBehaviour
 		10.5f,
 		19.5f
 	};
-	private float i;
+	private float zOffset;
 	public PlayerCar_Script PlayerScript;
 	/// <summary>
 	/// curCar picks which of the three traffic cars this instance drives: 1 is car, 3 is car1, 2 is
@@ -63,7 +63,7 @@ public class TrafficControl : MonoBehaviour
 		randNumPosx1 = (int)(xPositionArray[randNum]);
 		randNum = UnityEngine.Random.Range(0, xPositionArray2.Length);
 		randNumPosx2 = (int)(xPositionArray[randNum]);
-		i = 0;
+		zOffset = 0;
 	}
 
 	public virtual void Update()
@@ -73,7 +73,7 @@ public class TrafficControl : MonoBehaviour
 		// so at most one car moves per frame.
 		if ((Playercar.transform.position.z > car.transform.position.z + 50) && (curCar == 1))
 		{
-			i = 0;
+			zOffset = 0;
 			randNum = UnityEngine.Random.Range(0, xPositionArray1.Length);
 			randNumPosz = (int)(car1.transform.position.z + 120);
 			car.transform.position = new Vector3(xPositionArray1[randNum], 0.1032254f, randNumPosz);
@@ -82,7 +82,7 @@ public class TrafficControl : MonoBehaviour
 		{
 			if ((Playercar.transform.position.z > car1.transform.position.z + 50) && (curCar == 3))
 			{
-				i = 0;
+				zOffset = 0;
 				randNum = UnityEngine.Random.Range(0, xPositionArray.Length);
 				randNumPosz = (int)(car2.transform.position.z + 50);
 				car1.transform.position = new Vector3(xPositionArray[randNum], 0.3f, randNumPosz);
@@ -91,7 +91,7 @@ public class TrafficControl : MonoBehaviour
 			{
 				if ((Playercar.transform.position.z > car2.transform.position.z + 50) && (curCar == 2))
 				{
-					i = 0;
+					zOffset = 0;
 					randNum = UnityEngine.Random.Range(0, xPositionArray2.Length);
 					randNumPosz = (int)(car.transform.position.z + 100);
 					car2.transform.position = new Vector3(xPositionArray1[randNum], 0.3f, randNumPosz);
@@ -114,20 +114,20 @@ public class TrafficControl : MonoBehaviour
 		randNumPosx2 = (int)(xPositionArray2[randNum]);
 		if ((curCar == 1))
 		{
-			// The offset i grows per frame, not per second, so traffic speed depends on frame
+			// zOffset grows per frame, not per second, so traffic speed depends on frame
 			// rate.
-			i += 0.4f;
-			car.transform.position = new Vector3(randNumPosx1, 0.1032254f, randNumPosz + i);
+			zOffset += 0.4f;
+			car.transform.position = new Vector3(randNumPosx1, 0.1032254f, randNumPosz + zOffset);
 		}
 		if ((curCar == 3))
 		{
-			i += 0.3f;
-			car1.transform.position = new Vector3(randNumPosx, 0.1032254f, randNumPosz + i);
+			zOffset += 0.3f;
+			car1.transform.position = new Vector3(randNumPosx, 0.1032254f, randNumPosz + zOffset);
 		}
 		if ((curCar == 2))
 		{
-			i += 0.3f;
-			car2.transform.position = new Vector3(randNumPosx2, 0.3f, randNumPosz + i);
+			zOffset += 0.3f;
+			car2.transform.position = new Vector3(randNumPosx2, 0.3f, randNumPosz + zOffset);
 		}
 	}
 }
